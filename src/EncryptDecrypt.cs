@@ -29,6 +29,11 @@ namespace encrypt_decrypt_net
 
 			//获取mac
 			int intMacIndex = base64Dec.IndexOf("\"mac\"");
+			if (intMacIndex < 0)
+			{
+				outData = base64Dec;
+				return -1;
+			}//end if
 			int intMacStartIndex = base64Dec.IndexOf(":",intMacIndex)+1;
 			intMacStartIndex = base64Dec.IndexOf("\"",intMacStartIndex)+1;
 			int intMacEndIndex = base64Dec.IndexOf("\"",intMacStartIndex);
