@@ -38,7 +38,7 @@ namespace encrypt_decrypt_net
 			intMacStartIndex = base64Dec.IndexOf("\"",intMacStartIndex)+1;
 			int intMacEndIndex = base64Dec.IndexOf("\"",intMacStartIndex);
 			int mymaclen = intMacEndIndex - intMacStartIndex;
-			string mymacstr = base64Dec.Substring(intMacStartIndex, mymaclen);
+			string receivedMac = base64Dec.Substring(intMacStartIndex, mymaclen);
 
 			string key_string = ",\"key\":\"" + key + "\"}";
 
@@ -46,12 +46,12 @@ namespace encrypt_decrypt_net
 			String tostr = basestr + key_string;
 
 			MD5 MD5_Enc = new MD5CryptoServiceProvider();
-			byte[] InDataMD5 = MD5_Enc.ComputeHash(Encoding.UTF8.GetBytes(tostr));
-			String HexMd5 = HexToString(InDataMD5);
+			byte[] macHash = MD5_Enc.ComputeHash(Encoding.UTF8.GetBytes(tostr));
+			String HexMd5 = BytesToHex(macHash);
 
 			outData = basestr + "}";
 
-			if (!HexMd5.Equals(mymacstr, StringComparison.OrdinalIgnoreCase))
+			if (!HexMd5.Equals(receivedMac, StringComparison.OrdinalIgnoreCase))
 			{
 				return -1;
 			}//end if
@@ -66,13 +66,13 @@ namespace encrypt_decrypt_net
 			byte[] mactobaseBytes=Encoding.UTF8.GetBytes(mactobase);
 
 			MD5 MD5_Enc = new MD5CryptoServiceProvider();
-			byte[] InData = MD5_Enc.ComputeHash(mactobaseBytes);
-			string InDataHex = HexToString(InData);
+			byte[] macHash = MD5_Enc.ComputeHash(mactobaseBytes);
+			string InDataHex = BytesToHex(macHash);
 
 			return InDataHex;
 		}
 
-		private string HexToString( byte[] data )
+		private string BytesToHex( byte[] data )
 		{
 			char[] HexTable = new char[] {'0', '1', '2', '3', '4','5', '6', '7', '8', '9', 'a', 'b', 'c', 'd', 'e', 'f'};
 
