@@ -22,7 +22,7 @@ namespace encrypt_decrypt_net
 
 		public int Decrypt(string inData,out string outData)
 		{
-			string base64Dec = Encoding.GetEncoding("UTF-8").GetString(Convert.FromBase64String(inData));
+			string base64Dec = Encoding.UTF8.GetString(Convert.FromBase64String(inData));
 
 			//删除数据头4个字节
 			base64Dec = base64Dec.Substring(4);
@@ -37,8 +37,7 @@ namespace encrypt_decrypt_net
 			int intMacStartIndex = base64Dec.IndexOf(":",intMacIndex)+1;
 			intMacStartIndex = base64Dec.IndexOf("\"",intMacStartIndex)+1;
 			int intMacEndIndex = base64Dec.IndexOf("\"",intMacStartIndex);
-			int mymaclen = intMacEndIndex - intMacStartIndex;
-			string receivedMac = base64Dec.Substring(intMacStartIndex, mymaclen);
+			string receivedMac = base64Dec.Substring(intMacStartIndex, intMacEndIndex - intMacStartIndex);
 
 			string key_string = ",\"key\":\"" + key + "\"}";
 
@@ -67,9 +66,8 @@ namespace encrypt_decrypt_net
 
 			MD5 MD5_Enc = new MD5CryptoServiceProvider();
 			byte[] macHash = MD5_Enc.ComputeHash(mactobaseBytes);
-			string InDataHex = BytesToHex(macHash);
 
-			return InDataHex;
+			return BytesToHex(macHash);
 		}
 
 		private string BytesToHex( byte[] data )
